@@ -1,0 +1,10 @@
+namespace Rage
+{
+    /// <summary>
+    /// Enumerator for buffer-based entity pools (objects, peds, vehicles)
+    /// </summary>
+    public abstract class SimplePoolEnumerator<HT> : PoolEnumerator<HT>
+        where HT : IHandleable
+    {
+    }
+}

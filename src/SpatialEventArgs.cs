@@ -1,0 +1,11 @@
+using System;
+
+namespace Rage
+{
+    /// <summary>
+    /// Base class for spatial event arguments.
+    /// </summary>
+    public abstract class SpatialEventArgs : EventArgs
+    {
+    }
+}
