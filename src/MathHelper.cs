@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using GTA;
-using GTA.Math;
-using M = GTA.Math.MathHelper;
 
 #endregion
 

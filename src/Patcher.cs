@@ -144,8 +144,8 @@ namespace Rage
             // Probe order: the plugin's folder first, then the game root and its plugin and script
             // folders.
             var mods = new List<string> { Path.GetDirectoryName(file) };
-            if (Paths.Root != null)
-                mods.AddRange(new[] { Paths.Root, Path.Combine(Paths.Root, "Plugins"), Path.Combine(Paths.Root, "Plugins", "LSPDFR"), Path.Combine(Paths.Root, "scripts") });
+            if (PathShim.Root != null)
+                mods.AddRange(new[] { PathShim.Root, Path.Combine(PathShim.Root, "Plugins"), Path.Combine(PathShim.Root, "Plugins", "LSPDFR"), Path.Combine(PathShim.Root, "scripts") });
                 
             resolver.ResolveFailure += (sender, name) =>
             {
@@ -160,7 +160,7 @@ namespace Rage
                 try
                 {
                     var definition = AssemblyDefinition.ReadAssembly(source,
-                        new ReaderParameters { ReadingMode = ReadingMode.Immediate, AssemblyResolver = sender });
+                        new ReaderParameters { ReadingMode = ReadingMode.Immediate, AssemblyResolver = (IAssemblyResolver)sender });
                     // Cached so later references to the same name reuse this definition.
                     return read[name.Name] = definition;
                 }

@@ -50,7 +50,7 @@ namespace Rage
             // The game folder is the parent of the host's own folder.
             s_root = Path.GetFullPath(Path.Combine(BaseDirectory, ".."));
             s_logPath = Path.Combine(s_root, "RagePluginHook.log");
-            Paths.Root = s_root;
+            PathShim.Root = s_root;
             try { File.WriteAllText(s_logPath, "RagePluginHook API (GTA V Port) " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\n"); } catch { }
             try { VersionStandIn(); }
             catch (Exception e) { Log("RAGEPluginHook.exe stand-in: " + e.GetType().Name + ": " + e.Message); }

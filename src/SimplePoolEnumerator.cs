@@ -6,5 +6,8 @@ namespace Rage
     public abstract class SimplePoolEnumerator<HT> : PoolEnumerator<HT>
         where HT : IHandleable
     {
+        protected SimplePoolEnumerator(ulong pool)
+        {
+        }
     }
 }

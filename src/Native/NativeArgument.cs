@@ -481,9 +481,9 @@ namespace Rage.Native
             return new NativeArgument(value);
         }
 
-        public static implicit operator NativeArgument(IHandleable value)
+        public static implicit operator NativeArgument(Entity value)
         {
-            return new NativeArgument(value);
+            return new NativeArgument((IHandleable)value);
         }
 
         private void Dispose(bool disposing)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using GTA.Native;
 using Rage.Native;
@@ -11,17 +12,27 @@ namespace Rage
     /// Maps plugins' paths onto the file system: backslashes become slashes, paths written with a leading
     /// slash under the working directory are found, and each part is matched case-insensitively.
     /// </summary>
-    internal static class Paths
+    public static class PathShim
     {
         internal static string Root;
         private static readonly char[] s_notInPaths = { '<', '>', '\n', '\r', '\0' };
 
-        internal static string Fix(string path)
+        public static string Fix(string path)
         {
             // Strings holding characters that can't be in a path are returned unchanged.
             if (string.IsNullOrEmpty(path) || path.IndexOfAny(s_notInPaths) >= 0) return path;
             return Resolve(path);
         }
+
+        /// <summary>
+        /// Replaces Assembly.LoadFrom in plugins: loads the assembly at the fixed path.
+        /// </summary>
+        public static Assembly LoadFrom(string assemblyFile) => Assembly.LoadFrom(Fix(assemblyFile));
+
+        /// <summary>
+        /// Replaces Assembly.LoadFile in plugins: loads the assembly at the fixed path.
+        /// </summary>
+        public static Assembly LoadFile(string path) => Assembly.LoadFile(Fix(path));
 
         /// <summary>
         /// Case-insensitive lookup, plus leading-slash paths for entries missing from the working directory.
