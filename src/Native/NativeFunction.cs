@@ -160,7 +160,7 @@ namespace Rage.Native
             return Shv.Convert(Shv.Call(nativeHash, arguments), returnType);
         }
 
-        public static object Natives => DynamicNatives.Instance;
+        public static dynamic Natives => DynamicNatives.Instance;
     }
 
     /// <summary>
