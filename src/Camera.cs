@@ -35,6 +35,7 @@ namespace Rage
         {
             // A null type falls back to the default scripted camera.
             Handle = N.U("CREATE_CAM", type??"DEFAULT_SCRIPTED_CAMERA", activate);
+            MarkCreated();
             // The value is set again through Active so script-camera rendering is also switched
             // on.
             if(activate) Active = true;

@@ -95,7 +95,7 @@ namespace Rage
 		/// One shared instance per hash, so values set through one lookup are seen by every later
 		/// lookup of the same hash.
 		/// </summary>
-		static readonly Dictionary<uint, HandlingData> s_byHash = new Dictionary<uint, HandlingData>();
+		internal static readonly Dictionary<uint, HandlingData> s_byHash = new Dictionary<uint, HandlingData>();
 
 		public static HandlingData GetByHash(uint hash)
 		{

@@ -34,7 +34,7 @@ namespace Rage
 		/// Handling data is keyed by model hash rather than by handle. Every vehicle of the same
 		/// model therefore shares one HandlingData instance.
 		/// </summary>
-		private static readonly Dictionary<uint, HandlingData> s_handling = new Dictionary<uint, HandlingData>();
+		private static readonly Dictionary<uint, HandlingData> s_handling = HandlingData.s_byHash;
 
 		/// <summary>
 		/// Fallback pool for random spawns. It is used when no predicate is given, or when the

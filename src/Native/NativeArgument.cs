@@ -329,6 +329,9 @@ namespace Rage.Native
 				case NativePointer v:
 					return new NativeArgument(v);
 
+				case NativeString v:
+					return new NativeArgument(v);
+
 				case IntPtr v:
 					return new NativeArgument(v);
 

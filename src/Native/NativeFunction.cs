@@ -217,7 +217,8 @@ namespace Rage.Native
             try
             {
                 const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-                if (!(binder.GetType().GetProperty("ArgumentInfo", any)?.GetValue(binder) is System.Collections.IEnumerable info)) return result;
+                // Mono's binder keeps the list in a field rather than a property.
+                if (!((binder.GetType().GetProperty("ArgumentInfo", any)?.GetValue(binder) ?? binder.GetType().GetField("_argumentInfo", any)?.GetValue(binder)) is System.Collections.IEnumerable info)) return result;
                 int index = -1;
                 // The first ArgumentInfo entry describes the target object, not an argument, so
                 // indexing starts at -1.
