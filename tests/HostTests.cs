@@ -51,7 +51,7 @@ namespace RagePluginHook.Tests
             Assert.Contains("Loading TestPlugin (TestPlugin.dll) by tests: entry TestPlugin.Entry.Start", log);
             Assert.Contains("Loading TestLib (TestLib.dll) by unknown: entry EntryPoint.Main", log);
             Assert.Contains("Library.dll: a library (no [Plugin] attribute or EntryPoint.Main), loaded on demand.", log);
-            Assert.Single(log.Split('\n').Where(l => l.Contains("Mixed.dll: Windows machine code")));
+            Assert.Single(log.Split('\n'), l => l.Contains("Mixed.dll: Windows machine code"));
             Assert.Contains("Text.dll: not a .NET plugin (BadImageFormatException", log);
             Assert.Contains("Marked: no entry point (a static Main()).", log);
             Directory.Delete(dir, true);
