@@ -14,7 +14,5 @@ namespace Rage
 
         public static implicit operator PoolHandle(uint handle) => new PoolHandle(handle);
         public static explicit operator uint(PoolHandle handle) => handle.Value;
-
-        public override string ToString() => Value.ToString();
     }
 }

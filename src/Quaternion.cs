@@ -54,5 +54,6 @@ namespace Rage
             a.W * b.X + a.X * b.W + a.Y * b.Z - a.Z * b.Y,
             a.W * b.Y - a.X * b.Z + a.Y * b.W + a.Z * b.X,
             a.W * b.Z + a.X * b.Y - a.Y * b.X + a.Z * b.W,
-            a.W * b.W - a.X * b.X - a.Y * b.Y - a.Z * b.Z);    }
+            a.W * b.W - a.X * b.X - a.Y * b.Y - a.Z * b.Z);
+    }
 }

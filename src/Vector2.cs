@@ -12,5 +12,6 @@ namespace Rage
         {
             X = x;
             Y = y;
-        }    }
+        }
+    }
 }
