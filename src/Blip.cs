@@ -214,8 +214,8 @@ namespace Rage
             get {
                 var argb = N.I("GET_BLIP_COLOUR", b);
                 // Values of 255 or less are treated as palette indices, not packed colours, and
-                // reported as white.
-                return argb <= 255 ? Color.White :
+                // reported as white. The packed colour is compared unsigned, as red fills its top byte.
+                return (uint)argb <= 255 ? Color.White :
                     Color.FromArgb(argb & 0xFF, argb >> 24 & 0xFF, argb >> 16 & 0xFF, argb >> 8 & 0xFF);
             }
             set { N.Do("SET_BLIP_COLOUR",b, Rgba(value)); }

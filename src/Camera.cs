@@ -235,6 +235,31 @@ namespace Rage
         }
 
         /// <inheritdoc/>
+        public override Quaternion Orientation
+        {
+            get { return Quaternion; }
+            set { Quaternion = value; }
+        }
+
+        /// <inheritdoc/>
+        public override float Heading
+        {
+            get
+            {
+                // The heading is the rotation's yaw; setting it keeps pitch and roll.
+                return MathHelper.NormalizeHeading(Rotation.Yaw);
+            }
+            set
+            {
+                Rotator rotation = Rotation;
+                Rotation = new Rotator(rotation.Pitch, rotation.Roll, value);
+            }
+        }
+
+        /// <inheritdoc/>
+        public override Vector3 Direction => Rotation.ToVector();
+
+        /// <inheritdoc/>
         public override bool IsPersistent
         {
             get

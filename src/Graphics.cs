@@ -138,9 +138,9 @@ namespace Rage {
             var steps = (int)Math.Min(64f, Math.Max(2f, len / 3f));
             for (var i = 0; i < steps; i++) {
                 var t = i / (float)steps;
-                // Each segment is one step long plus 1 px, and at least 2 px either way, so
-                // neighbouring segments overlap and leave no gaps.
-                Graphics.Rect(start.X + dx * t - 1f, start.Y + dy * t - 1f, Math.Max(2f, Math.Abs(dx) / steps + 1f), Math.Max(2f, Math.Abs(dy) / steps + 1f), color);
+                // Each segment starts at the smaller end of its step, is one step long plus 1 px,
+                // and at least 2 px either way, so neighbouring segments overlap and leave no gaps.
+                Graphics.Rect(start.X + dx * t + Math.Min(0f, dx / steps) - 1f, start.Y + dy * t + Math.Min(0f, dy / steps) - 1f, Math.Max(2f, Math.Abs(dx) / steps + 1f), Math.Max(2f, Math.Abs(dy) / steps + 1f), color);
             }
         }
         /// <summary>

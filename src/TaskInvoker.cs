@@ -131,12 +131,9 @@ namespace Rage
         public Task ShuffleToAdjacentSeat(Vehicle vehicle) { N.Do("TASK_SHUFFLE_TO_NEXT_VEHICLE_SEAT", p, N.H(vehicle), 0); return T("TASK_SHUFFLE_TO_NEXT_VEHICLE_SEAT"); }
         public Task ShuffleToAdjacentSeat() { return ShuffleToAdjacentSeat(Current); }
         public Task StandStill(int duration) { N.Do("TASK_STAND_STILL", p, duration); return T("TASK_STAND_STILL"); }
-        /// <summary>
-        /// shootAtTarget is taken but the native always receives false.
-        /// </summary>
-        public Task TakeCoverFrom(Vector3 position, int duration, bool shootAtTarget) { N.Do("TASK_SEEK_COVER_FROM_POS", p, position.X, position.Y, position.Z, duration, false); return T("TASK_SEEK_COVER_FROM_POS"); }
+        public Task TakeCoverFrom(Vector3 position, int duration, bool shootAtTarget) { N.Do("TASK_SEEK_COVER_FROM_POS", p, position.X, position.Y, position.Z, duration, shootAtTarget); return T("TASK_SEEK_COVER_FROM_POS"); }
         public Task TakeCoverFrom(Vector3 position, int duration) { return TakeCoverFrom(position, duration, false); }
-        public Task TakeCoverFrom(Ped ped, int duration, bool shootAtTarget) { N.Do("TASK_SEEK_COVER_FROM_PED", p, N.H(ped), duration, false); return T("TASK_SEEK_COVER_FROM_PED"); }
+        public Task TakeCoverFrom(Ped ped, int duration, bool shootAtTarget) { N.Do("TASK_SEEK_COVER_FROM_PED", p, N.H(ped), duration, shootAtTarget); return T("TASK_SEEK_COVER_FROM_PED"); }
         public Task TakeCoverFrom(Ped ped, int duration) { return TakeCoverFrom(ped, duration, false); }
         /// <summary>
         /// Fixed arguments 10 and 10 are always sent, so callers cannot tune the wander.

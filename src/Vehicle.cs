@@ -1171,9 +1171,9 @@ namespace Rage
 			{
 				lock (s_handling)
 				{
-					// Setting null stores null for the model. The next get then finds the key and
-					// returns null rather than building a new instance.
-					s_handling[base.Model.Hash] = value;
+					// Setting null drops the model's entry, so the next get builds it anew.
+					if (value == null) s_handling.Remove(base.Model.Hash);
+					else s_handling[base.Model.Hash] = value;
 				}
 			}
 		}

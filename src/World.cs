@@ -346,13 +346,10 @@ namespace Rage
 				if (((f & (ulong)GetEntitiesFlags.ExcludeVehiclesWithOccupants) != 0 && occupied)
 					|| ((f & (ulong)GetEntitiesFlags.ExcludeEmptyVehicles) != 0 && !occupied)) return false;
 				var local = Game.LocalPlayer.Character;
-				// The player and non-player vehicle flags apply only to the vehicle the player is
-				// currently in. Every other vehicle passes them.
-				if (local != null && local.CurrentVehicle == vehicle)
-				{
-					if (((f & (ulong)GetEntitiesFlags.ExcludePlayerVehicle) != 0 && vehicle.Driver == local) ||
-						((f & (ulong)GetEntitiesFlags.ExcludeNonPlayerVehicles) != 0 && vehicle.Driver != local)) return false;
-				}
+				// A vehicle is the player's when the player is in it and drives it.
+				bool players = local != null && local.CurrentVehicle == vehicle && vehicle.Driver == local;
+				if (((f & (ulong)GetEntitiesFlags.ExcludePlayerVehicle) != 0 && players) ||
+					((f & (ulong)GetEntitiesFlags.ExcludeNonPlayerVehicles) != 0 && !players)) return false;
 				return true;
 			}
 			// Anything that is neither a ped nor a vehicle counts as a prop.

@@ -1,6 +1,7 @@
 // What the in-process tests share: the host's log in a file of their own, calls of private members, the game world
-// registered as the start program registers it, and an entity whose dismissal can be seen.
+// registered as the start program registers it, the natives that code calls, and an entity whose dismissal can be seen.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Rage;
@@ -37,6 +38,34 @@ namespace RagePluginHook.Tests
 
         /// <summary>Natives answered by the game world stand-in, registered as the start program does.</summary>
         internal static void World() => _ = s_world.Value;
+
+        private unsafe delegate void Handler(ulong hash, ulong* args, int count, ulong* results);
+        private static Handler s_answer;
+        private static List<(ulong Hash, ulong[] Args)> s_calls;
+
+        /// <summary>The natives the action calls, each by its hash with its arguments, still answered by the game world.</summary>
+        internal static List<(ulong Hash, ulong[] Args)> Natives(Action action)
+        {
+            World();
+            Type world = typeof(GTA.Native.GameWorld);
+            s_answer = s_answer ?? (Handler)Delegate.CreateDelegate(typeof(Handler), world.GetMethod("Call", Any));
+            MethodInfo register = world.GetMethod("shv_set_handler", Any);
+            Delegate recorder = Delegate.CreateDelegate(world.GetNestedType("Handler", Any), typeof(InProcess).GetMethod(nameof(Record), Any));
+            s_calls = new List<(ulong, ulong[])>();
+            register.Invoke(null, new object[] { recorder });
+            try { action(); }
+            finally { register.Invoke(null, new[] { world.GetField("s_handler", Any).GetValue(null) }); }
+            GC.KeepAlive(recorder);
+            return s_calls;
+        }
+
+        private static unsafe void Record(ulong hash, ulong* args, int count, ulong* results)
+        {
+            var copy = new ulong[count];
+            for (int i = 0; i < count; i++) copy[i] = args[i];
+            s_calls.Add((hash, copy));
+            s_answer(hash, args, count, results);
+        }
 
         internal static Host.Plugin Plugin(string name, string exit = null) =>
             new Host.Plugin { Name = name, Assembly = typeof(InProcess).Assembly, Exit = exit == null ? null : typeof(Exits).GetMethod(exit, Any) };

@@ -121,16 +121,17 @@ namespace RagePluginHook.Tests
 
         [Fact]
         public void VehicleParts_ModsWheelsDoorsHandling() =>
-            Assert.Equal("engine=2 exhaust=1 tires=0,1000 door=1 sharedHandling=61 plate=PLATE", Line("vehicle"));
+            Assert.Equal("engine=2 exhaust=1 tires=0,1000 door=1 sharedHandling=61->0 plate=PLATE", Line("vehicle"));
 
         [Fact]
         public void BlipsCamerasFiresGroupsRelationships() =>
-            Assert.Equal("alpha=0.498 sprite=161 listed=True deleted=True attached=True camera=70/True/True->False fire=5 group=True->False " +
+            Assert.Equal("alpha=0.498 sprite=161 color=FFFFFF00 at=50,60,70 entity=True listed=True deleted=True attached=True " +
+                         "camera=70/True/True/90,270->False fire=5 group=True->False " +
                          "relationship=True/Hate", Line("blips"));
 
         [Fact]
         public void World_PositionsLookupsTracesAndTime() =>
-            Assert.Equal("player=300,400,50 around=True closest=True frozen=True trace=1,2,3>-1,0,0 hit=False date=0001-01-01", Line("world"));
+            Assert.Equal("player=300,400,50 around=True closest=True frozen=True trace=1,2,3>-1,0,0 hit=False date=2024-02-29T06:15", Line("world"));
 
         [Fact]
         public void GameState_AndDisplay()
@@ -158,6 +159,6 @@ namespace RagePluginHook.Tests
 
         [Fact]
         public void Assets_NamesHashesAndLoading() =>
-            Assert.Equal("dictionary=missfbi3_party set=move_m@drunk@verydrunk weapon=Pistol/True model=ADDER/True/True/False cop=S_M_Y_COP_01", Line("assets"));
+            Assert.Equal("dictionary=missfbi3_party set=move_m@drunk@verydrunk/True weapon=Pistol/True/True model=ADDER/True/True/False cop=S_M_Y_COP_01", Line("assets"));
     }
 }

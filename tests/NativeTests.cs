@@ -1,6 +1,7 @@
 // Natives' rules: how arguments are put in their 64-bit slots, how result slots are read, which names reach which
-// native, what by-ref arguments get back; and the model names and entity filters that rest on them.
+// native, what by-ref arguments get back; and the model names, entity filters and native arguments that rest on them.
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -64,6 +65,12 @@ namespace RagePluginHook.Tests
             Marshal.FreeHGlobal(text);
             Assert.Null(Read(typeof(void), 1UL));
             Assert.Throws<NotSupportedException>(() => Read(typeof(decimal), 1UL));
+            using (var pointer = new NativePointer())
+            {
+                pointer.SetValue(new Vector3(1, 2, 3));
+                Vector3 written = pointer.GetValue<Vector3>();
+                Assert.Equal(new[] { 1f, 2f, 3f }, new[] { written.X, written.Y, written.Z });
+            }
         }
 
         [Fact]
@@ -94,6 +101,9 @@ namespace RagePluginHook.Tests
             natives.GET_VEHICLE_COLOURS(car, ref untyped, out secondary);
             natives.SET_ENTITY_HEALTH(car, 150, 0);
             dynamic health = natives.GET_ENTITY_HEALTH(car);
+            NativeArgument plate = "PLATE-TEXT-ABCDEFGHIJ";
+            natives.SET_VEHICLE_NUMBER_PLATE_TEXT(car, plate);
+            natives.SET_VEHICLE_NUMBER_PLATE_TEXT(car, plate);
 
             Assert.Equal(new[] { 4f, 5f, 6f }, new[] { at.X, at.Y, at.Z });
             Assert.Equal(new object[] { 3, 7, 3 }, new object[] { primary, secondary, untyped });
@@ -101,6 +111,9 @@ namespace RagePluginHook.Tests
             Assert.True(health == 150 && health > 100 && health != 151);
             Assert.True(health ? true : false);
             Assert.Equal("150", health.ToString());
+            Assert.True(plate.IsString);
+            Assert.Equal("PLATE-TEXT-ABCDEFGHIJ", NativeFunction.CallByName("GET_VEHICLE_NUMBER_PLATE_TEXT", typeof(string), car));
+            plate.CleanUp();
         }
 
         [Fact]
@@ -130,6 +143,9 @@ namespace RagePluginHook.Tests
             Assert.True(matches(car, GetEntitiesFlags.ConsiderCars | GetEntitiesFlags.ExcludeEmptyVehicles));
             Assert.False(matches(car, GetEntitiesFlags.ConsiderBikes | GetEntitiesFlags.ConsiderProps));
             Assert.False(matches(car, GetEntitiesFlags.ConsiderCars | GetEntitiesFlags.ExcludeVehiclesWithOccupants));
+            // The player is on foot, so no vehicle is the player's.
+            Assert.False(matches(car, GetEntitiesFlags.ConsiderCars | GetEntitiesFlags.ExcludeNonPlayerVehicles));
+            Assert.True(matches(car, GetEntitiesFlags.ConsiderCars | GetEntitiesFlags.ExcludePlayerVehicle));
             Assert.True(matches(bench, GetEntitiesFlags.ConsiderProps));
             Assert.False(matches(bench, GetEntitiesFlags.ConsiderCars | GetEntitiesFlags.ConsiderAnimals));
 
@@ -140,6 +156,32 @@ namespace RagePluginHook.Tests
             gone.Delete();
             Assert.Same(car, World.GetClosestEntity(new Entity[] { bench, null, gone, car }, Vector3.Zero));
             foreach (Entity e in new Entity[] { ped, car, bench }) e.Delete();
+        }
+
+        private static float Float(ulong slot) => BitConverter.ToSingle(BitConverter.GetBytes(slot), 0);
+
+        [Fact]
+        public void Members_PassWhatTheyAreGiven()
+        {
+            var ped = new Ped(new Model("a_m_y_skater_01"), Vector3.Zero, 0f);
+            ulong[] cover = { Shv.HashOf("TASK_SEEK_COVER_FROM_POS"), Shv.HashOf("TASK_SEEK_COVER_FROM_PED") };
+            var calls = InProcess.Natives(() => { ped.Tasks.TakeCoverFrom(new Vector3(1, 2, 3), 1000, true); ped.Tasks.TakeCoverFrom(ped, 1000, true); });
+            Assert.Equal(new ulong[] { 1, 1 }, calls.Where(c => cover.Contains(c.Hash)).Select(c => c.Args.Last()));
+            ped.Delete();
+
+            // A line covers the same pixels whichever way it runs: the span of its rectangles, left, right, top, bottom.
+            var graphics = new Rage.Graphics();
+            Size screen = Game.Resolution;
+            Func<Vector2, Vector2, double[]> span = (from, to) =>
+            {
+                ulong[][] rects = InProcess.Natives(() => graphics.DrawLine(from, to, Color.Red)).Where(c => c.Hash == Shv.HashOf("DRAW_RECT")).Select(c => c.Args).ToArray();
+                // DRAW_RECT takes the centre (x, y) and then the size, in screen fractions.
+                Func<int, float, double> edge = (axis, side) => Math.Round(side * rects.Min(r => side * Float(r[axis]) - Float(r[axis + 2]) / 2)
+                    * (axis == 0 ? screen.Width : screen.Height), 1);
+                return new[] { edge(0, 1), edge(0, -1), edge(1, 1), edge(1, -1) };
+            };
+            Assert.Equal(new[] { 99.0, 600, 99, 600 }, span(new Vector2(100, 600), new Vector2(600, 100)));
+            Assert.Equal(new[] { 99.0, 600, 99, 600 }, span(new Vector2(600, 100), new Vector2(100, 600)));
         }
     }
 }

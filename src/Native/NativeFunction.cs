@@ -304,8 +304,8 @@ namespace Rage.Native
                 Marshal.FreeHGlobal(storage[i]);
             }
             // Temporary memory is released only after the result and all copy-backs have been
-            // read.
-            foreach (NativeArgument pin in pins) pin.CleanUp();
+            // read. A NativeArgument the caller passed in stays the caller's to clean up.
+            foreach (NativeArgument pin in pins) if (Array.IndexOf(args, pin) < 0) pin.CleanUp();
             return true;
         }
     }

@@ -27,8 +27,17 @@ namespace Rage.Native
             return (ReturnType)Shv.Convert((ulong*)m_memory, typeof(ReturnType));
         }
 
-        public void SetValue<ReturnType>(ReturnType value) where ReturnType : struct
+        public unsafe void SetValue<ReturnType>(ReturnType value) where ReturnType : struct
         {
+            // A vector is written as GetValue and the game read it: each float in its own 8-byte
+            // slot.
+            if (value is Vector3 v)
+            {
+                ulong* slot = (ulong*)m_memory;
+                slot[0] = slot[1] = slot[2] = 0;
+                *(float*)slot = v.X; *(float*)(slot + 1) = v.Y; *(float*)(slot + 2) = v.Z;
+                return;
+            }
             // Writes only the size of the struct; a value larger than m_size would run past the
             // buffer.
             Marshal.StructureToPtr(value, m_memory, false);

@@ -1,5 +1,5 @@
 // Stand-in for GTA V itself, as ScriptHookV's native invoker reaches it: answers natives by name, keeping what
-// they set and create and handing it back. No game logic.
+// they set, request and create and handing it back, also to getters of other names (s_links). No game logic.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -27,6 +27,28 @@ namespace GTA.Native
         private static readonly Dictionary<uint, Dictionary<string, List<ulong[]>>> s_values = new Dictionary<uint, Dictionary<string, List<ulong[]>>>();
         private static readonly Dictionary<string, IntPtr> s_strings = new Dictionary<string, IntPtr>();
         private static readonly string[] s_endable = { "ENTITY", "PED", "VEHICLE", "OBJECT", "BLIP", "CAM", "SCRIPT_FIRE", "GROUP" };
+        // Getters that read what natives of other names stored: the keys those stored under (SET_X under X, a request or
+        // a creation under the native's own name), the first with a fitting call answering, and the position of the
+        // value read past the getter's own arguments (-1: true).
+        private static readonly Dictionary<string, (string Keys, int Value)> s_links = new Dictionary<string, (string, int)>
+        {
+            ["GET_CLOCK_HOURS"] = ("CLOCK_TIME", 0), ["GET_CLOCK_MINUTES"] = ("CLOCK_TIME", 1), ["GET_CLOCK_SECONDS"] = ("CLOCK_TIME", 2),
+            ["GET_CLOCK_DAY_OF_MONTH"] = ("CLOCK_DATE", 0), ["GET_CLOCK_MONTH"] = ("CLOCK_DATE", 1), ["GET_CLOCK_YEAR"] = ("CLOCK_DATE", 2),
+            ["GET_BLIP_INFO_ID_COORD"] = ("BLIP_COORDS ENTITY_COORDS", 0),
+            ["GET_BLIP_INFO_ID_ENTITY_INDEX"] = ("ADD_BLIP_FOR_ENTITY", 0),
+            ["IS_PED_GROUP_MEMBER"] = ("PED_AS_GROUP_MEMBER", -1),
+            ["IS_ENTITY_A_MISSION_ENTITY"] = ("ENTITY_AS_MISSION_ENTITY", 0),
+            ["GET_VEHICLE_DOOR_LOCK_STATUS"] = ("VEHICLE_DOORS_LOCKED", 0),
+            ["IS_VEHICLE_STOLEN"] = ("VEHICLE_IS_STOLEN", 0),
+            ["IS_VEHICLE_SIREN_ON"] = ("VEHICLE_SIREN", 0),
+            ["GET_IS_VEHICLE_ENGINE_RUNNING"] = ("VEHICLE_ENGINE_ON", 0),
+            ["IS_TAXI_LIGHT_ON"] = ("TAXI_LIGHTS", 0),
+            ["CAN_PED_RAGDOLL"] = ("PED_CAN_RAGDOLL", 0),
+            ["GET_PED_DRAWABLE_VARIATION"] = ("PED_COMPONENT_VARIATION", 0), ["GET_PED_TEXTURE_VARIATION"] = ("PED_COMPONENT_VARIATION", 1),
+            // Assets stream in at once.
+            ["HAS_ANIM_SET_LOADED"] = ("REQUEST_ANIM_SET", -1), ["HAS_WEAPON_ASSET_LOADED"] = ("REQUEST_WEAPON_ASSET", -1),
+            ["HAS_ANIM_DICT_LOADED"] = ("REQUEST_ANIM_DICT", -1),
+        };
         private static readonly Stopwatch s_clock = Stopwatch.StartNew();
         private static uint s_next = 0x20000, s_player;
         private static float s_frameTime;
@@ -82,7 +104,12 @@ namespace GTA.Native
                     return IsVehicle(model) ? new[] { Text(Enum.GetName(typeof(VehicleHash), model).ToUpperInvariant()) } : null;
             }
             if (name.StartsWith("CREATE_") || name.StartsWith("ADD_BLIP_FOR_") || name == "START_SCRIPT_FIRE")
-                return new ulong[] { Create(name, a) };
+            {
+                // The handle also keeps the arguments it was made with, under the creating native's name.
+                uint handle = Create(name, a);
+                Put(handle, name, a);
+                return new ulong[] { handle };
+            }
             if (name.StartsWith("DOES_") && name.EndsWith("_EXIST")) return Bool(s_alive.Contains((uint)first));
             int verb = name.IndexOf('_');
             if (verb > 0 && a.Length > 0 && (name.StartsWith("DELETE_") || name.StartsWith("REMOVE_") || name.StartsWith("DESTROY_"))
@@ -92,6 +119,7 @@ namespace GTA.Native
                 return null;
             }
             if (name.StartsWith("SET_") && a.Length > 0) { Store(name.Substring(4), a); return null; }
+            if (name.StartsWith("REQUEST_") && a.Length > 0) { Store(name, a); return null; }
             return Read(name, a);
         }
 
@@ -165,8 +193,9 @@ namespace GTA.Native
             string key = name.StartsWith("GET_IS_") ? name.Substring(7) : name.StartsWith("GET_") ? name.Substring(4)
                 : name.StartsWith("IS_") ? name.Substring(3) : name;
             uint handle = a.Length > 0 && s_alive.Contains((uint)a[0]) ? (uint)a[0] : 0;
-            if (!s_values.TryGetValue(handle, out var keys) || !(keys.TryGetValue(key, out var list) || keys.TryGetValue(name, out list)))
-                return null;
+            if (!s_values.TryGetValue(handle, out var keys)) return null;
+            if (s_links.TryGetValue(name, out var link)) return Linked(keys, link, Slice(a, handle == 0 ? 0 : 1, a.Length - (handle == 0 ? 0 : 1)));
+            if (!(keys.TryGetValue(key, out var list) || keys.TryGetValue(name, out list))) return null;
             var pointers = new List<ulong>();
             var extras = new List<ulong>();
             for (int i = handle == 0 ? 0 : 1; i < a.Length; i++) (IsAddress(a[i]) ? pointers : extras).Add(a[i]);
@@ -174,6 +203,23 @@ namespace GTA.Native
             if (pointers.Count == 0) return values;
             for (int i = 0; i < pointers.Count && i < values.Length; i++) *(uint*)pointers[i] = (uint)values[i];
             return Bool(true);
+        }
+
+        // A linked getter reads the newest call whose values begin with its own arguments (strings by their text).
+        private static ulong[] Linked(Dictionary<string, List<ulong[]>> keys, (string Keys, int Value) link, ulong[] own)
+        {
+            for (int i = 0; i < own.Length; i++)
+                if (IsAddress(own[i])) own[i] = Text(Utf8(own[i]));
+            foreach (string key in link.Keys.Split(' '))
+                if (keys.TryGetValue(key, out var list))
+                    for (int e = list.Count - 1; e >= 0; e--)
+                    {
+                        ulong[] v = list[e];
+                        int k = 0;
+                        while (k < own.Length && k < v.Length && v[k] == own[k]) k++;
+                        if (k == own.Length) return link.Value < 0 ? Bool(true) : Slice(v, k + link.Value, 3);
+                    }
+            return null;
         }
 
         // When the values start with a small number (an index: a door, a mod type, a flag), the call whose leading

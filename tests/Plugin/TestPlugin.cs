@@ -140,9 +140,11 @@ namespace TestPlugin
             car.Windows[0].Smash();
             car.HandlingData.TopSpeed = 61f;
             car.LicensePlate = "PLATE";
+            string shared = F(other.HandlingData.TopSpeed);
+            car.HandlingData = null;
             Log("vehicle", "engine=" + car.Mods.EngineModIndex, "exhaust=" + car.Mods.ExhaustModIndex,
                 "tires=" + F(car.Wheels[0].TireHealth) + "," + F(car.Wheels[1].TireHealth), "door=" + car.Doors[1].Index,
-                "sharedHandling=" + F(other.HandlingData.TopSpeed), "plate=" + car.LicensePlate);
+                "sharedHandling=" + shared + "->" + F(other.HandlingData.TopSpeed), "plate=" + car.LicensePlate);
         }
 
         [ConsoleCommand]
@@ -153,12 +155,17 @@ namespace TestPlugin
             var attached = new Blip(ped);
             blip.Alpha = 0.5f;
             blip.Sprite = (BlipSprite)161;
+            blip.Color = Color.Yellow;
             bool listed = World.GetAllBlips().Contains(blip) && World.GetAllBlips().Contains(attached);
-            string seen = "alpha=" + F(blip.Alpha) + " sprite=" + (int)blip.Sprite;
+            string seen = "alpha=" + F(blip.Alpha) + " sprite=" + (int)blip.Sprite + " color=" + blip.Color.ToArgb().ToString("X8") +
+                " at=" + V(blip.Position) + " entity=" + (attached.Entity == ped);
             blip.Delete();
-            var camera = new Camera(false) { FOV = 70f };
+            var camera = new Camera(false) { FOV = 70f, Rotation = new Rotator(10, 20, 30) };
             camera.Active = true;
-            string cam = F(camera.FOV) + "/" + camera.Active + "/" + camera.IsValid();
+            camera.Heading = 90;
+            string cam = F(camera.FOV) + "/" + camera.Active + "/" + camera.IsValid() + "/" + F(camera.Rotation.Yaw);
+            camera.Face(new Vector3(10, 0, 0));
+            cam += "," + F(camera.Rotation.Yaw);
             camera.Delete();
             var fire = new Fire { Position = new Vector3(0, 3, 4) };
             var group = new Group(ped);
@@ -182,12 +189,13 @@ namespace TestPlugin
             Entity[] around = World.GetEntities(new Vector3(300, 400, 50), 20f, GetEntitiesFlags.ConsiderCars);
             Entity closest = World.GetClosestEntity(new Entity[] { far, null, near }, new Vector3(300, 400, 50));
             World.IsTimeOfDayFrozen = true;
+            World.DateTime = new DateTime(2024, 2, 29, 6, 15, 0);
             var camera = new Camera(false) { Position = new Vector3(1, 2, 3), Rotation = new Rotator(0, 0, 90), FOV = 90 };
             World.ConvertScreenPositionToTrace(camera, new Vector2(Game.Resolution.Width / 2f, Game.Resolution.Height / 2f), out Vector3 start, out Vector3 direction);
             HitResult hit = World.TraceLine(start, start + direction * 10f, TraceFlags.IntersectEverything);
             Log("world", "player=" + V(Game.LocalPlayer.Character.Position), "around=" + (around.Contains(near) && !around.Contains(far)),
                 "closest=" + (closest == near), "frozen=" + World.IsTimeOfDayFrozen, "trace=" + V(start) + ">" + V(direction),
-                "hit=" + hit.Hit, "date=" + World.DateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+                "hit=" + hit.Hit, "date=" + World.DateTime.ToString("yyyy-MM-dd'T'HH:mm", CultureInfo.InvariantCulture));
         }
 
         [ConsoleCommand]
@@ -286,7 +294,9 @@ namespace TestPlugin
             Model adder = "adder";
             adder.LoadAndWait();
             dictionary.LoadAndWait();
-            Log("assets", "dictionary=" + (string)dictionary, "set=" + set.Name, "weapon=" + pistol + "/" + (pistol.Hash == Game.GetHashKey("WEAPON_PISTOL")),
+            set.LoadAndWait();
+            pistol.LoadAndWait();
+            Log("assets", "dictionary=" + (string)dictionary, "set=" + set.Name + "/" + set.IsLoaded, "weapon=" + pistol + "/" + (pistol.Hash == Game.GetHashKey("WEAPON_PISTOL")) + "/" + pistol.IsLoaded,
                 "model=" + adder.Name + "/" + adder.IsLoaded + "/" + adder.IsVehicle + "/" + adder.IsPed, "cop=" + new Model("s_m_y_cop_01").Name);
         }
 
