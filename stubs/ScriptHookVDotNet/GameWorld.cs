@@ -168,10 +168,16 @@ namespace GTA.Native
         {
             if (key.EndsWith("_NO_OFFSET")) key = key.Substring(0, key.Length - "_NO_OFFSET".Length);
             uint handle = s_alive.Contains((uint)a[0]) ? (uint)a[0] : 0;
+            Put(handle, key, Values(a, handle));
+        }
+
+        // The values past the handle (if any), strings as their copied text, which is one address a text.
+        private static ulong[] Values(ulong[] a, uint handle)
+        {
             ulong[] values = Slice(a, handle == 0 ? 0 : 1, a.Length - (handle == 0 ? 0 : 1));
             for (int i = 0; i < values.Length; i++)
                 if (IsAddress(values[i])) values[i] = Text(Utf8(values[i]));
-            Put(handle, key, values);
+            return values;
         }
 
         private static void Put(uint handle, string key, params ulong[] values)
@@ -194,7 +200,7 @@ namespace GTA.Native
                 : name.StartsWith("IS_") ? name.Substring(3) : name;
             uint handle = a.Length > 0 && s_alive.Contains((uint)a[0]) ? (uint)a[0] : 0;
             if (!s_values.TryGetValue(handle, out var keys)) return null;
-            if (s_links.TryGetValue(name, out var link)) return Linked(keys, link, Slice(a, handle == 0 ? 0 : 1, a.Length - (handle == 0 ? 0 : 1)));
+            if (s_links.TryGetValue(name, out var link)) return Linked(keys, link, Values(a, handle));
             if (!(keys.TryGetValue(key, out var list) || keys.TryGetValue(name, out list))) return null;
             var pointers = new List<ulong>();
             var extras = new List<ulong>();
@@ -208,8 +214,6 @@ namespace GTA.Native
         // A linked getter reads the newest call whose values begin with its own arguments (strings by their text).
         private static ulong[] Linked(Dictionary<string, List<ulong[]>> keys, (string Keys, int Value) link, ulong[] own)
         {
-            for (int i = 0; i < own.Length; i++)
-                if (IsAddress(own[i])) own[i] = Text(Utf8(own[i]));
             foreach (string key in link.Keys.Split(' '))
                 if (keys.TryGetValue(key, out var list))
                     for (int e = list.Count - 1; e >= 0; e--)
