@@ -215,14 +215,10 @@ namespace GTA.Native
         private static ulong[] Linked(Dictionary<string, List<ulong[]>> keys, (string Keys, int Value) link, ulong[] own)
         {
             foreach (string key in link.Keys.Split(' '))
-                if (keys.TryGetValue(key, out var list))
-                    for (int e = list.Count - 1; e >= 0; e--)
-                    {
-                        ulong[] v = list[e];
-                        int k = 0;
-                        while (k < own.Length && k < v.Length && v[k] == own[k]) k++;
-                        if (k == own.Length) return link.Value < 0 ? Bool(true) : Slice(v, k + link.Value, 3);
-                    }
+            {
+                ulong[] v = keys.TryGetValue(key, out var list) ? Newest(list, own, own.Length, own.Length) : null;
+                if (v != null) return link.Value < 0 ? Bool(true) : Slice(v, own.Length + link.Value, 3);
+            }
             return null;
         }
 
@@ -233,14 +229,25 @@ namespace GTA.Native
             ulong[] newest = list[list.Count - 1];
             if (newest.Length > 0 && newest[0] < 0x10000)
                 for (int j = extras.Count; j > 0; j--)
-                    for (int e = list.Count - 1; e >= 0; e--)
-                    {
-                        ulong[] v = list[e];
-                        int k = 0;
-                        while (k < j && v.Length > j && v[k] == extras[k]) k++;
-                        if (k == j) return Slice(v, j, v.Length - j);
-                    }
+                {
+                    ulong[] v = Newest(list, extras, j, j + 1);
+                    if (v != null) return Slice(v, j, v.Length - j);
+                }
             return newest;
+        }
+
+        // The newest call of at least length values whose first count values equal the given ones.
+        private static ulong[] Newest(List<ulong[]> list, IList<ulong> own, int count, int length)
+        {
+            for (int e = list.Count - 1; e >= 0; e--)
+            {
+                ulong[] v = list[e];
+                if (v.Length < length) continue;
+                int k = 0;
+                while (k < count && v[k] == own[k]) k++;
+                if (k == count) return v;
+            }
+            return null;
         }
 
         private static bool IsPed(uint model) => Enum.IsDefined(typeof(PedHash), model);
