@@ -163,6 +163,7 @@ namespace RagePluginHook.Tests
         [Fact]
         public void Members_PassWhatTheyAreGiven()
         {
+            InProcess.World();
             var ped = new Ped(new Model("a_m_y_skater_01"), Vector3.Zero, 0f);
             ulong[] cover = { Shv.HashOf("TASK_SEEK_COVER_FROM_POS"), Shv.HashOf("TASK_SEEK_COVER_FROM_PED") };
             var calls = InProcess.Natives(() => { ped.Tasks.TakeCoverFrom(new Vector3(1, 2, 3), 1000, true); ped.Tasks.TakeCoverFrom(ped, 1000, true); });

@@ -125,6 +125,15 @@ namespace Rage.Native
             throw new NotSupportedException("Game command results of type " + type.FullName + " aren't supported on the GTA V Port yet");
         }
 
+        /// <summary>
+        /// Writes a vector as Convert reads it: each component a float in the low half of its own 8-byte slot.
+        /// </summary>
+        internal static unsafe void Write(ulong* slot, Vector3 v)
+        {
+            slot[0] = slot[1] = slot[2] = 0;
+            *(float*)slot = v.X; *(float*)(slot + 1) = v.Y; *(float*)(slot + 2) = v.Z;
+        }
+
         internal static unsafe string Utf8(byte* text)
         {
             int length = 0;
@@ -261,7 +270,7 @@ namespace Rage.Native
                         switch (args[i])
                         {
                             case float f: *(float*)slot = f; break;
-                            case Vector3 v: *(float*)(slot + 0) = v.X; *(float*)(slot + 1) = v.Y; *(float*)(slot + 2) = v.Z; break;
+                            case Vector3 v: Shv.Write(slot, v); break;
                             case null: break;
                             default:
                                 try { var written = NativeArgument.FromObject(args[i]); *slot = unchecked((ulong)written.Value); }

@@ -33,9 +33,7 @@ namespace Rage.Native
             // slot.
             if (value is Vector3 v)
             {
-                ulong* slot = (ulong*)m_memory;
-                slot[0] = slot[1] = slot[2] = 0;
-                *(float*)slot = v.X; *(float*)(slot + 1) = v.Y; *(float*)(slot + 2) = v.Z;
+                Shv.Write((ulong*)m_memory, v);
                 return;
             }
             // Writes only the size of the struct; a value larger than m_size would run past the
