@@ -27,7 +27,10 @@ namespace Rage
             // several path parameters get every one of them adapted.
             if (s_paths.TryGetValue(type + "::" + m.Name, out var indices)) return indices;
             // Members listed in s_skip are never adapted, whatever their parameters.
-            if (!s_firstArgumentTypes.Contains(type) || s_skip.Contains(m.Name) || s_skip.Contains(type + "::" + m.Name)) return null;
+            if (!s_firstArgumentTypes.Contains(type) || s_skip.Contains(m.Name)) return null;
+            // An instance member takes a path only where it saves, loads, copies or moves a file; the others take
+            // text, XML names or search patterns.
+            if (m.HasThis && m.Name != ".ctor" && !s_instancePaths.Contains(m.Name)) return null;
 
             // XmlTextReader(string url, XmlNodeType fragmentType, XmlParserContext) is mostly
             // used for parsing XML from page fragments, which we do not track.
@@ -353,20 +356,19 @@ namespace Rage
         };
 
         /// <summary>
-        /// Members of those types whose first string argument is not a path, by name or by type and name.
+        /// Members of those types whose first string argument is not a path.
         /// </summary>
         private static readonly HashSet<string> s_skip = new HashSet<string>
         {
             "GetCurrentDirectory", "SetCurrentDirectory", "GetLogicalDrives", "LoadXml", "Parse", "TryParse",
-            // XML names and text, and DirectoryInfo's search patterns and subfolder names.
-            "WriteStartElement", "WriteElementString", "WriteAttributeString", "WriteStartAttribute", "WriteString",
-            "WriteComment", "WriteCData", "WriteRaw", "WriteValue", "ReadToFollowing", "ReadToDescendant",
-            "ReadToNextSibling", "ReadStartElement", "ReadElementString", "IsStartElement", "GetAttribute",
-            "MoveToAttribute", "CreateElement", "CreateAttribute", "CreateTextNode", "CreateComment",
-            "GetElementsByTagName", "System.IO.DirectoryInfo::GetFiles", "System.IO.DirectoryInfo::GetDirectories",
-            "System.IO.DirectoryInfo::GetFileSystemInfos", "System.IO.DirectoryInfo::EnumerateFiles",
-            "System.IO.DirectoryInfo::EnumerateDirectories", "System.IO.DirectoryInfo::EnumerateFileSystemInfos",
-            "System.IO.DirectoryInfo::CreateSubdirectory",
+        };
+
+        /// <summary>
+        /// The instance members of those types whose first string argument is a path.
+        /// </summary>
+        private static readonly HashSet<string> s_instancePaths = new HashSet<string>
+        {
+            "Load", "Save", "CopyTo", "MoveTo", "Replace", "set_SoundLocation",
         };
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace Rage
         {
             string text = "[" + DateTime.Now.ToString("HH:mm:ss") + "] " + line;
             try { if (s_logPath != null) File.AppendAllText(s_logPath, text + "\n"); } catch { }
-            GTA.UI.Screen.ShowSubtitle("", 2500);
+            GTA.UI.Screen.ShowSubtitle(line, 2500);
             Console.WriteLine("[RPH] " + line);
         }
 

@@ -43,11 +43,7 @@ namespace Rage
         public Task DriveToPosition(Vehicle vehicle, Vector3 position, float speed, VehicleDrivingFlags flags, float acceptedDistance) { N.Do("TASK_VEHICLE_DRIVE_TO_COORD_LONGRANGE", p, N.H(vehicle), position.X, position.Y, position.Z, speed, (int)flags, acceptedDistance); return T("TASK_VEHICLE_DRIVE_TO_COORD_LONGRANGE"); }
         public Task DriveToPosition(Vector3 position, float speed, VehicleDrivingFlags flags, float acceptedDistance) { return DriveToPosition(Current, position, speed, flags, acceptedDistance); }
         public Task DriveToPosition(Vector3 position, float speed, VehicleDrivingFlags flags) { return DriveToPosition(Current, position, speed, flags, 4f); }
-        /// <summary>
-        /// None is swapped for WarpIn before the call, so a caller asking for no flags gets the
-        /// warp behaviour, not a zero flag value.
-        /// </summary>
-        public Task EnterVehicle(Vehicle vehicle, int timeOut, int seatIndex, float speed, EnterVehicleFlags flags) { N.Do("TASK_ENTER_VEHICLE", p, N.H(vehicle), timeOut, seatIndex, speed, (int)(flags == EnterVehicleFlags.None ? EnterVehicleFlags.WarpIn : flags), 0); return T("TASK_ENTER_VEHICLE"); }
+        public Task EnterVehicle(Vehicle vehicle, int timeOut, int seatIndex, float speed, EnterVehicleFlags flags) { N.Do("TASK_ENTER_VEHICLE", p, N.H(vehicle), timeOut, seatIndex, speed, (int)flags, 0); return T("TASK_ENTER_VEHICLE"); }
         public Task EnterVehicle(Vehicle vehicle, int timeOut, int seatIndex) { return EnterVehicle(vehicle, timeOut, seatIndex, 1f, EnterVehicleFlags.None); }
         public Task EnterVehicle(Vehicle vehicle, int timeOut, int seatIndex, EnterVehicleFlags flags) { return EnterVehicle(vehicle, timeOut, seatIndex, 1f, flags); }
         public Task EnterVehicle(Vehicle vehicle, int timeOut, int seatIndex, float speed) { return EnterVehicle(vehicle, timeOut, seatIndex, speed, EnterVehicleFlags.None); }

@@ -19,7 +19,7 @@ namespace RagePluginHook.Tests
             {
                 Folder.Run("Stamp a; wait 300; Stamp b; Typed 5 2.5 true clear; Nope; Natives; Entities; Tasks; VehicleParts; Blips; " +
                            "WorldJob; GameState; Keyboard; Drawing; Math; Assets; Fibers; Paths; Version; References; Unload; AfterUnload",
-                           1200, "unload: after", line => line.Contains("keys: ready") ? "F5\nF5\n\nControlKey A LButton\n\n" : null);
+                           1200, "unload: after", line => line.StartsWith("[RPH]") && line.Contains("keys: ready") ? "F5\nF5\n\nControlKey A LButton\n\n" : null);
                 Log = Folder.Log;
             }
 
@@ -44,6 +44,8 @@ namespace RagePluginHook.Tests
             Assert.StartsWith("RagePluginHook API (GTA V Port) ", m_game.Log);
             Assert.InRange(m_game.Log.IndexOf("The game has loaded: starting plugins."), 1, m_game.Log.IndexOf("Loading TestPlugin"));
             Assert.Equal("frame>=60=True fiber=True", Line("start"));
+            // Each log line is also the game's subtitle, which the stand-in prints as it is.
+            Assert.Contains("The game has loaded: starting plugins.", m_game.Folder.Out.Split('\n'));
         }
 
         [Fact]

@@ -168,6 +168,9 @@ namespace RagePluginHook.Tests
             ulong[] cover = { Shv.HashOf("TASK_SEEK_COVER_FROM_POS"), Shv.HashOf("TASK_SEEK_COVER_FROM_PED") };
             var calls = InProcess.Natives(() => { ped.Tasks.TakeCoverFrom(new Vector3(1, 2, 3), 1000, true); ped.Tasks.TakeCoverFrom(ped, 1000, true); });
             Assert.Equal(new ulong[] { 1, 1 }, calls.Where(c => cover.Contains(c.Hash)).Select(c => c.Args.Last()));
+            // Entering without flags walks to the vehicle: the flags slot stays 0.
+            calls = InProcess.Natives(() => ped.Tasks.EnterVehicle(new Vehicle("adder", Vector3.Zero, 0f), 0));
+            Assert.Equal(0UL, calls.Single(c => c.Hash == Shv.HashOf("TASK_ENTER_VEHICLE")).Args[5]);
             ped.Delete();
 
             // A line covers the same pixels whichever way it runs: the span of its rectangles, left, right, top, bottom.

@@ -39,7 +39,7 @@ namespace RagePluginHook.Tests
             Assert.Equal("PathShim.Fix File.ReadAllText PathShim.Fix File.WriteAllText PathShim.Fix PathShim.Fix File.Copy PathShim.Fix StreamReader..ctor " +
                          "TextReader.ReadLine PathShim.LoadFrom PathShim.Fix File.Exists Assembly.op_Equality",
                          Calls(Method(module, "TestPlugin.Commands", "Paths")));
-            Assert.Equal("XmlDocument..ctor PathShim.Fix XmlDocument.Load XmlDocument..ctor XmlDocument.LoadXml XDocument.Parse XmlTextReader..ctor " +
+            Assert.Equal("XmlDocument..ctor PathShim.Fix XmlDocument.Load XmlDocument..ctor XmlDocument.LoadXml XmlDocument..ctor XmlDocument.CreateXmlDeclaration XDocument.Parse XmlTextReader..ctor " +
                          "XmlReader.Read StreamReader..ctor TextReader.ReadToEnd", Calls(Method(module, "TestPlugin.Commands", "Xml")));
             Assert.False(ShortBranches(Method(module, "TestPlugin.Commands", "FarBranch")));
             Assert.True(ShortBranches(Method(module, "TestPlugin.Commands", "Frame")));

@@ -297,24 +297,31 @@ namespace Rage.Native
             // An explicit generic type argument picks the result type; without one, the first
             // three raw slots are wrapped in a NativeResult.
             Type expected = binder.GetType().GetProperty("TypeArguments")?.GetValue(binder) is System.Collections.Generic.IList<Type> types && types.Count > 0 ? types[0] : null;
-            unsafe { ulong* raw = Shv.Call(hash, pins.ToArray()); result = expected != null ? Shv.Convert(raw, expected) : new NativeResult(raw[0], raw[1], raw[2]); }
-
-            for (int i = 0; i < args.Length; i++)
+            try
             {
-                if (storage[i] == IntPtr.Zero) continue;
-                unsafe
+                unsafe { ulong* raw = Shv.Call(hash, pins.ToArray()); result = expected != null ? Shv.Convert(raw, expected) : new NativeResult(raw[0], raw[1], raw[2]); }
+
+                for (int i = 0; i < args.Length; i++)
                 {
-                    ulong* slot = (ulong*)storage[i];
-                    // A null by-ref argument is read back as an int.
-                    Type type = args[i]?.GetType() ?? typeof(int);
-                    try { args[i] = type == typeof(Vector3) ? Shv.Convert(slot, typeof(Vector3)) : Shv.Convert(slot, type); }
-                    catch { args[i] = (int)*slot; }
+                    if (storage[i] == IntPtr.Zero) continue;
+                    unsafe
+                    {
+                        ulong* slot = (ulong*)storage[i];
+                        // A null by-ref argument is read back as an int.
+                        Type type = args[i]?.GetType() ?? typeof(int);
+                        try { args[i] = type == typeof(Vector3) ? Shv.Convert(slot, typeof(Vector3)) : Shv.Convert(slot, type); }
+                        catch { args[i] = (int)*slot; }
+                    }
                 }
-                Marshal.FreeHGlobal(storage[i]);
             }
-            // Temporary memory is released only after the result and all copy-backs have been
-            // read. A NativeArgument the caller passed in stays the caller's to clean up.
-            foreach (NativeArgument pin in pins) if (Array.IndexOf(args, pin) < 0) pin.CleanUp();
+            finally
+            {
+                // Temporary memory is released only after the result and all copy-backs have been
+                // read, or when the call or its result's conversion fails. A NativeArgument the
+                // caller passed in stays the caller's to clean up.
+                foreach (IntPtr slot in storage) if (slot != IntPtr.Zero) Marshal.FreeHGlobal(slot);
+                foreach (NativeArgument pin in pins) if (Array.IndexOf(args, pin) < 0) pin.CleanUp();
+            }
             return true;
         }
     }

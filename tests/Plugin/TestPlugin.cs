@@ -369,6 +369,7 @@ namespace TestPlugin
         {
             new System.Xml.XmlDocument().Load(path);
             new System.Xml.XmlDocument().LoadXml(xml);
+            new System.Xml.XmlDocument().CreateXmlDeclaration("1.0", null, null);
             System.Xml.Linq.XDocument.Parse(xml);
             new System.Xml.XmlTextReader(xml, System.Xml.XmlNodeType.Element, null).Read();
             new StreamReader(stream).ReadToEnd();
