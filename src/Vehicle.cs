@@ -774,6 +774,21 @@ namespace Rage
 			N.Do("SET_ENTITY_AS_MISSION_ENTITY", new NativeArgument[3] { h, true, true });
 		}
 
+		/// <summary>
+		/// Deletes the vehicle and drops the values stored by its handle, so a vehicle that later
+		/// receives the same handle starts from the defaults.
+		/// </summary>
+		public override void Delete()
+		{
+			uint handle = h;
+			base.Delete();
+			lock (s_sirenSilent) s_sirenSilent.Remove(handle);
+			lock (s_hotwire) s_hotwire.Remove(handle);
+			lock (s_yield) s_yield.Remove(handle);
+			lock (s_pearl) s_pearl.Remove(handle);
+			lock (s_rim) s_rim.Remove(handle);
+		}
+
 		//
 		// Summary:
 		//     Gets or sets how long the alarm will be visible for.
