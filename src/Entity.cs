@@ -312,6 +312,9 @@ namespace Rage
 			// and that local's address is passed. The entity is flagged as a mission entity on the
 			// line above, immediately before it is deleted.
 			N.Do("DELETE_ENTITY", new NativeArgument(&entityHandle));
+			// The metadata goes with the entity, so one that later receives the same handle
+			// starts empty.
+			lock (s_metadata) s_metadata.Remove(m_handle.Value);
 		}
 
 		/// <summary>

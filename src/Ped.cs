@@ -143,7 +143,12 @@ namespace Rage
                 // removed.
                 N.Do("CLEAR_PED_TASKS_IMMEDIATELY", h);
             }
+            uint handle = h;
             base.Delete();
+            // The values stored by handle go with the ped, so a ped that later receives the same
+            // handle starts from the defaults.
+            lock (s_movement) s_movement.Remove(handle);
+            lock (s_decision) s_decision.Remove(handle);
         }
 
         #endregion
@@ -451,7 +456,7 @@ namespace Rage
             set
             {
                 // The cache is static and keyed by raw handle, so every wrapper for the same ped
-                // shares one entry. Entries are never removed here, even when the ped is deleted.
+                // shares one entry. Entries are removed only when the ped is deleted.
                 lock (s_decision)
                     s_decision[h] = value.Hash;
                 N.Do("SET_DECISION_MAKER", h, value.Hash);
